@@ -1,0 +1,16 @@
+using System.Text;
+
+namespace ZuluFeedsSampleApp.Feeds
+{
+    public class ZuluFeedsRequestGeneratorImpl : IZuluFeedsRequestGenerator
+    {
+        /// <summary>
+        /// Returns the relative path "stream", which has no leading slash.
+        /// </summary>
+        public string getStreamRequest()
+        {
+            var requestStr = new StringBuilder("stream");
+            return requestStr.ToString();
+        }
+    }
+}
