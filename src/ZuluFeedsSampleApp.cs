@@ -8,11 +8,11 @@ namespace ZuluFeedsSampleApp
 {
     internal class ZuluFeedsSampleApp
     {
-        private static void Main()
+        private static void Main(string[] args)
         {
             // The URL needs its trailing slash because the request path is appended to it by plain
-            // string concatenation.
-            var config = new ZuluTradingServerConfig("https://tradingserver.example/");
+            // string concatenation. The first argument, when given, is the trading server's base URL.
+            var config = new ZuluTradingServerConfig(args.Length > 0 ? args[0] : "https://tradingserver.example/");
             var authenticationInfo = new FenbeTorAuthenticationInfo(
                 "sample_user",
                 "YOUR_PASSWORD");
