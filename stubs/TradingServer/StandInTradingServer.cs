@@ -40,8 +40,9 @@ namespace TradingServer
                     {
                         context = listener.GetContext();
                     }
-                    catch (Exception) when (!listener.IsListening)
+                    catch (Exception e) when (e is HttpListenerException || e is InvalidOperationException)
                     {
+                        // Stop() was called, while this thread waited for a request or before.
                         return;
                     }
                     Serve(context, streamPath, expectedAuth, ticksFile);
