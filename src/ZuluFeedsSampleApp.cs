@@ -24,12 +24,12 @@ namespace ZuluFeedsSampleApp
             {
                 // A null response means the sender already printed the failure, so nothing is read
                 // in that case.
-                var response = zuluFeedsGateway.getStream();
+                using var response = zuluFeedsGateway.getStream();
 
                 if (response != null)
                 {
                     var receiveStream = response.GetResponseStream();
-                    var stream = new StreamReader(receiveStream);
+                    using var stream = new StreamReader(receiveStream);
                     string message;
                     // ReadLine returns null only when the server closes the stream, so this loop
                     // blocks between ticks and ends with the feed.
