@@ -28,10 +28,8 @@ namespace ZuluFeedsSampleApp.Feeds
         {
             try
             {
-                var httpResponse = FeedsRequestSender.sendRequest(_config, _authenticationInfo,
-                                                                  _generator.getStreamRequest());
-
-                return httpResponse;
+                return FeedsRequestSender.sendRequest(_config, _authenticationInfo,
+                                                      _generator.getStreamRequest());
             }
             catch (Exception e)
             {

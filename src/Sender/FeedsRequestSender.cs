@@ -10,7 +10,6 @@ namespace ZuluFeedsSampleApp.Sender
         public static WebResponse sendRequest(ZuluTradingServerConfig config,
             FenbeTorAuthenticationInfo authenticationInfo, string feedsRequest)
         {
-            WebResponse httpResponse = null;
             try
             {
                 // The path is appended with no separator, so the base URL must end with a slash.
@@ -32,9 +31,7 @@ namespace ZuluFeedsSampleApp.Sender
                 request.Headers[HttpRequestHeader.Authorization] = authHeader;
                 request.ContentType = "text/event-stream; charset=UTF-8"; // in case of events
 
-                httpResponse = request.GetResponse();
-
-                return httpResponse;
+                return request.GetResponse();
             }
             catch (WebException webException)
             {

@@ -15,8 +15,7 @@ namespace ZuluFeedsSampleApp.Util
                 {
                     // Every occurrence of "data: " is removed, not just the prefix.
                     var jsonPart = line.Replace("data: ", "");
-                    var tickMessage = JsonConvert.DeserializeObject<TickMessage>(jsonPart);
-                    return tickMessage;
+                    return JsonConvert.DeserializeObject<TickMessage>(jsonPart);
                 }
                 catch (Exception e)
                 {
