@@ -1,5 +1,3 @@
-using System.Text;
-
 namespace ZuluFeedsSampleApp.Feeds
 {
     public class ZuluFeedsRequestGeneratorImpl : IZuluFeedsRequestGenerator
@@ -9,8 +7,7 @@ namespace ZuluFeedsSampleApp.Feeds
         /// </summary>
         public string getStreamRequest()
         {
-            var requestStr = new StringBuilder("stream");
-            return requestStr.ToString();
+            return "stream";
         }
     }
 }
